@@ -1,0 +1,166 @@
+using UnityEngine;
+
+public class HelpController : MonoBehaviour {
+
+	public GameObject[] Help;
+	
+	// Use this for initialization
+	void Start () {
+
+		for (int i = 0; i < Help.Length; i++) {
+				
+		  	Help [i].SetActive (false);
+
+		}
+		// Invoke delays count scaled time, so changing Time.timeScale before this fires changes
+		// the real wait.
+		Invoke ("Show", 4f);
+	}
+	
+	void Show(){
+
+		// Overlays appear only while the saved flag is 0 (also when the key is absent). It is set
+		// to 1 at once, so they never show again.
+		if (PlayerPrefs.GetInt ("FirstTimeTruck") == 0) {
+
+			PlayerPrefs.SetInt ("FirstTimeTruck", 1);
+
+			for (int i = 0; i < Help.Length; i++) {
+				
+				if (i == 0) {
+					Help [i].SetActive (true);
+					// Play runs at 30% speed while the help is up. Hide puts it back to 1.
+					Time.timeScale = 0.3f;
+				}
+
+				Help [i].SetActive (true);
+			}
+
+
+
+		}
+
+		// Scheduled on every run, even when nothing was shown. At timeScale 0.3 the 3 scaled
+		// seconds last about 10 real seconds.
+		Invoke ("Hide", 3f);
+	
+	}
+
+	public void Hide(){
+
+		Time.timeScale = 1;
+
+		for (int i = 0; i < Help.Length; i++) {
+				
+			Help [i].SetActive (false);
+		}
+	}
+}
+	
+public class IncrementScoreHandler : MonoBehaviour {
+
+	void HideIncScore()
+	{
+		gameObject.SetActive (false);
+	}
+}
+
+public class LightAndSirenManager : MonoBehaviour {
+
+	public GameObject lightON;
+	public GameObject lightOFF;
+
+	bool isSoundOn = false;
+
+	playerBIKEControl mPlayerBikeControl;
+
+
+	void  Awake(){
+
+		lightOFF.SetActive (true);
+		lightON.SetActive (false);
+	}
+
+	// Use this for initialization
+	void Start () {
+
+		mPlayerBikeControl = FindObjectOfType <playerBIKEControl>();
+	
+	}
+
+	public void startLeftIndicator(){
+
+		// The control is looked up again on each press instead of using the cached one.
+		mPlayerBikeControl = FindObjectOfType <playerBIKEControl>();
+		mPlayerBikeControl.startLeftIndicator ();
+	}
+
+	public void startRightIndicator(){
+
+		mPlayerBikeControl = FindObjectOfType <playerBIKEControl>();
+		mPlayerBikeControl.startRightIndicator ();
+
+	}
+
+	public void lightsOn(){
+
+		// Finds the control here if Start left the field empty.
+		if (!mPlayerBikeControl) {
+
+			mPlayerBikeControl = FindObjectOfType <playerBIKEControl>();
+
+		}
+
+		mPlayerBikeControl.headLightsON ();
+		lightOFF.SetActive (false);
+		lightON.SetActive (true);
+
+		transform.GetComponent<AudioSource>().enabled = true;
+
+	}
+
+	public void lightsOff(){
+
+		if (!mPlayerBikeControl) {
+			
+			mPlayerBikeControl = FindObjectOfType <playerBIKEControl>();
+			
+		}
+
+		mPlayerBikeControl.headLightOFF ();
+		lightOFF.SetActive (true);
+		lightON.SetActive (false);
+		transform.GetComponent<AudioSource>().enabled = false;
+	}
+
+	public void sirenOnOff(){
+
+
+		if (!mPlayerBikeControl) {
+			
+			mPlayerBikeControl = FindObjectOfType <playerBIKEControl>();
+			
+		}
+
+		// Only this method changes isSoundOn. lightsOn and lightsOff leave it as it is.
+		if (!isSoundOn) {
+
+			lightOFF.SetActive (false);
+			lightON.SetActive (true);
+			transform.GetComponent<AudioSource>().enabled = true;
+			isSoundOn = true;
+			mPlayerBikeControl.headLightsON ();
+
+		} else if (isSoundOn) {
+
+			lightOFF.SetActive (true);
+			lightON.SetActive (false);
+			transform.GetComponent<AudioSource>().enabled = false;
+			isSoundOn = false;
+			mPlayerBikeControl.headLightOFF ();
+
+		}
+
+	}
+
+}
