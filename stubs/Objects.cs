@@ -199,10 +199,16 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>The script's method of that name, public or private.</summary>
+        MethodInfo Method(string methodName)
+        {
+            return GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+        }
+
         /// <summary>Calls a method by name; false when the script has none. Errors are logged, as in Unity.</summary>
         internal bool Call(string methodName, object value = null)
         {
-            var method = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            var method = Method(methodName);
             if (method == null)
                 return false;
             try
@@ -232,7 +238,7 @@ namespace UnityEngine
 
         public void StartCoroutine(string methodName)
         {
-            Resume((IEnumerator)GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(this, null));
+            Resume((IEnumerator)Method(methodName).Invoke(this, null));
         }
 
         void Resume(IEnumerator routine)
