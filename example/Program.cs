@@ -398,7 +398,7 @@ public static class Scenes
         ui.scoreText = Add<Text>("Score", ui.gameObject);
         ui.incScore = Make("IncrementScoreHandler", ui.gameObject, false);
         ui.incScore.AddComponent<IncrementScoreHandler>();
-        Add<CloseCall>("CloseCall");
+        Add<CloseCall>("CloseCall").score = 15;
         for (int i = 1; i <= 2; i++)
             Add<JustOneHeavyVechileOnScene>("HeavyVehicle" + i).transform.position = new Vector3(0, 0, 60 * i);
         Add<Destroyer>("Destroyer").transform.position = new Vector3(0, 0, 30);

@@ -19,7 +19,7 @@ public class CloseCall : MonoBehaviour {
 
 			// The bonus needs more than 10 units travelled between entering and leaving the zone.
 			if(distance > 10.0f){
-					UIControl.Static.SetScore(15);
+					UIControl.Static.SetScore(score);
 			}
 		}
 	}

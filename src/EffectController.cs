@@ -110,6 +110,8 @@ public class EffectController : MonoBehaviour
 
 		void Lightning ()
 		{
+				// Rain setup runs again on boost end and tunnel exit; one thunder timer at a time.
+				CancelInvoke ("thunder");
 				InvokeRepeating ("thunder", 1, 5);
 		}
 

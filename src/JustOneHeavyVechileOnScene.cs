@@ -3,9 +3,11 @@ using UnityEngine;
 public class JustOneHeavyVechileOnScene : MonoBehaviour {
 	
 	/// <summary>
-	/// Static, so it is shared by every instance and survives scene loads.
+	/// Static, so it is shared by every instance; the vehicle holding it frees it when it falls
+	/// behind or is destroyed.
 	/// </summary>
 	public static bool isHeavyVechileOnScene=false;
+	bool holdsTheSlot;
 
 	// Use this for initialization
 	void Start () {
@@ -13,7 +15,7 @@ public class JustOneHeavyVechileOnScene : MonoBehaviour {
 			Destroy(gameObject);
 		}
 		else{
-			isHeavyVechileOnScene=true;
+			isHeavyVechileOnScene=holdsTheSlot=true;
 		}	
 	}
 
@@ -21,6 +23,12 @@ public class JustOneHeavyVechileOnScene : MonoBehaviour {
 		// Only frees the slot once the vehicle is behind the player.
 		if (playerBIKEControl.thisPosition.z > transform.position.z) {
 			Destroy (gameObject,1);
+			isHeavyVechileOnScene=holdsTheSlot=false;
+		}
+	}
+
+	void OnDestroy(){
+		if (holdsTheSlot) {
 			isHeavyVechileOnScene=false;
 		}
 	}

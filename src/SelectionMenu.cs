@@ -189,10 +189,9 @@ public class SelectionMenu : MonoBehaviour {
                 }
 
 
-                // This moves EnvContent rather than LevelContants, and it uses the environment
-                // snow rule.
+                // Same shift as InitEnv, on the level strip; it also uses the environment snow rule.
                 if (counter == 2 || counter == 3) {
-                    EnvContent.transform.position = new Vector3 (-134, EnvContent.transform.position.y, EnvContent.transform.position.z);
+                    LevelContants.transform.position = new Vector3 (-134, LevelContants.transform.position.y, LevelContants.transform.position.z);
                     if(counter == 2)
 
                         snowEffect.GetComponent<Toggle>().interactable=true;
@@ -279,6 +278,7 @@ public class SelectionMenu : MonoBehaviour {
             } else {
                 oKTrainBtn.SetActive (true);
                 oKEnvBtn.SetActive (false);
+                okLevelBtn.SetActive (false);
                 InitColor (x);
                 InsufficentDialogue.SetActive (true);
             }
@@ -450,7 +450,8 @@ public class SelectionMenu : MonoBehaviour {
         for (int i = 0; i < cars.Length; i++)
             cars [i].SetActive (false);
         
-        // TrainSelect runs with the old currentvehicle before it is reset to 0.
+        // Browsing restarts at boat 0, so that is the boat selected here.
+        currentvehicle = 0;
         TrainSelect (currentvehicle);
         Vehicle_Bg.SetActive (false);
         BlackOut.SetActive(true);
@@ -461,7 +462,6 @@ public class SelectionMenu : MonoBehaviour {
 
         cars [0].SetActive (true);
         CAM_TARGET.target = cars [0].gameObject.transform;
-        currentvehicle = 0;
     }
 
     public void NextVehicle()
@@ -507,8 +507,7 @@ public class SelectionMenu : MonoBehaviour {
     public void NextClickESelect()
     {
         SoundController.Static.PlayES ();
-        // The loop stops at Length-1, so the last boat stays active.
-        for (int i = 0; i < cars.Length-1; i++)
+        for (int i = 0; i < cars.Length; i++)
             cars [i].SetActive (false);
 
         Vehicle_Bg.SetActive (true);
@@ -550,7 +549,7 @@ public class SelectionMenu : MonoBehaviour {
     public void BackClickVTM()
     {
         SoundController.Static.PlayMainMenu ();
-        for (int i = 0; i < cars.Length-1; i++)
+        for (int i = 0; i < cars.Length; i++)
             cars [i].SetActive (false);
 
         Vehicle_Bg.SetActive (true);

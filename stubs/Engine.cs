@@ -12,6 +12,7 @@ namespace UnityEngine
         class Timer
         {
             public MonoBehaviour owner;
+            public string method;
             public double due;
             public float every;
             public Action run;
@@ -24,9 +25,15 @@ namespace UnityEngine
         static double now;
 
         /// <summary>Runs an action after that much game time, and again every so often when every is above 0.</summary>
-        internal static void Later(MonoBehaviour owner, float delay, float every, Action run)
+        internal static void Later(MonoBehaviour owner, float delay, float every, Action run, string method = null)
         {
-            timers.Add(new Timer { owner = owner, due = now + delay, every = every, run = run });
+            timers.Add(new Timer { owner = owner, method = method, due = now + delay, every = every, run = run });
+        }
+
+        /// <summary>Drops the owner's pending calls of that method.</summary>
+        internal static void Cancel(MonoBehaviour owner, string method)
+        {
+            timers.RemoveAll(t => t.owner == owner && t.method == method);
         }
 
         /// <summary>
@@ -39,8 +46,8 @@ namespace UnityEngine
             now += deltaTime;
             foreach (var timer in timers.Where(t => t.due <= now + 0.001).OrderBy(t => t.due).ToList())
             {
-                timers.Remove(timer);
-                if (timer.owner != null && !timer.owner)
+                // A call cancelled by an earlier one in this frame is gone from the list.
+                if (!timers.Remove(timer) || timer.owner != null && !timer.owner)
                     continue;
                 if (timer.every > 0f)
                 {

@@ -33,10 +33,15 @@ namespace UnityEngine
                 DestroyNow(child.gameObject);
             foreach (var component in go.components)
             {
-                if (component is MonoBehaviour script && script.isOn)
+                if (component is MonoBehaviour script)
                 {
-                    script.isOn = false;
-                    script.Call("OnDisable");
+                    if (script.isOn)
+                    {
+                        script.isOn = false;
+                        script.Call("OnDisable");
+                    }
+                    if (script.awoken)
+                        script.Call("OnDestroy");
                 }
                 component.destroyed = true;
             }
@@ -228,12 +233,17 @@ namespace UnityEngine
 
         public void Invoke(string methodName, float time)
         {
-            Time.Later(this, time, 0f, () => Call(methodName));
+            Time.Later(this, time, 0f, () => Call(methodName), methodName);
         }
 
         public void InvokeRepeating(string methodName, float time, float repeatRate)
         {
-            Time.Later(this, time, repeatRate, () => Call(methodName));
+            Time.Later(this, time, repeatRate, () => Call(methodName), methodName);
+        }
+
+        public void CancelInvoke(string methodName)
+        {
+            Time.Cancel(this, methodName);
         }
 
         public void StartCoroutine(string methodName)

@@ -186,6 +186,10 @@ public class JobTests : GameTest
         Assert.False(Shown("Boat0"));
         Assert.True(Shown("Boat1Lock"));
         Assert.Equal("Boat1", Find("MOUSEORBIT1").GetComponent<MOUSEORBIT1>().target.gameObject.name);
+        // Back at the menu and in again: boat 0 is shown and asks for nothing.
+        Run("click SelectionMenu BackClickVTM", "click SelectionMenu NextClickVSelect");
+        Assert.False(Shown("PurchaseDialogue"));
+        Run("click SelectionMenu NextVehicle");
 
         Run("click SelectionMenu NextClickESelect");
         Assert.True(Shown("PurchaseDialogue"));
@@ -316,6 +320,11 @@ public class JobTests : GameTest
             flashed = light.intensity == 3;
         }
         Assert.True(flashed);
+
+        // Rain set up again after 2 s restarts the flashes at 7 s instead of adding some at 10 s.
+        Load("Gameplay");
+        Run("wait 2", "enter TunnelOut playerBIKEControl", "wait 8.1");
+        Assert.Equal(1, Find("Light").GetComponent<Light>().intensity);
     }
 
     [Fact]
@@ -399,6 +408,9 @@ public class JobTests : GameTest
 
         Run("invisible Destroyer");
         Assert.Throws<ArgumentException>(() => Find("Destroyer"));
+
+        Load("Gameplay");
+        Assert.True(Find("HeavyVehicle1"));
     }
 
     [Fact]
