@@ -24,7 +24,7 @@ public class NitrousIndicator : MonoBehaviour {
     public Transform barScaler;
     private playerBIKEControl gp;
     public GameObject firerain;
-    private HelpController hp;
+    private HelpController helpController;
     private bool completeboost = false;
     private int prevcam=0;
     public Animator anim;
@@ -35,7 +35,7 @@ public class NitrousIndicator : MonoBehaviour {
         NitrousCount = 100f;
         Static = this;
         UpdateNitrousDisplay();
-        hp = FindObjectOfType<HelpController>();
+        helpController = FindObjectOfType<HelpController>();
     }
 
     void Start()
@@ -51,12 +51,12 @@ public class NitrousIndicator : MonoBehaviour {
         Destroy(gameObject);
     }
 
-    bool nitrousweight = false;
+    bool nitrousWait = false;
 
     IEnumerator NITROUSDELAY()
     {
         yield return new WaitForSeconds(4);
-        nitrousweight = false;
+        nitrousWait = false;
     }
 
     public void setNitrosOn()
@@ -66,7 +66,7 @@ public class NitrousIndicator : MonoBehaviour {
         if(Time.timeScale != 1)
         {
             Time.timeScale = 1;
-            hp.Hide();
+            helpController.Hide();
         }
         // Boost can only start from a full bar, with NitrousCount at 100.
         if (nitroBG.fillAmount >= 1)
@@ -85,7 +85,7 @@ public class NitrousIndicator : MonoBehaviour {
     public void UpdateNitrousDisplay()
     {
         nitroBG.fillAmount = NitrousCount/100;
-        // At 1 or below, boost shuts off and nitrousweight blocks draining for 4 seconds until
+        // At 1 or below, boost shuts off and nitrousWait blocks draining for 4 seconds until
         // NITROUSDELAY clears it.
         if (NitrousCount <= 1)
         {
@@ -97,7 +97,7 @@ public class NitrousIndicator : MonoBehaviour {
             completeboost = false;
             isNitrousOn = false;
             playerBIKEControl.isDoubleSpeed = 1;
-            nitrousweight = true;
+            nitrousWait = true;
             StartCoroutine("NITROUSDELAY");
         }
         // The value is shown as three digits, so 7.6 shows as "008".
@@ -124,7 +124,7 @@ public class NitrousIndicator : MonoBehaviour {
 
         }
 
-        if (nitrousweight == false && NitrousCount > 1 && isNitrousOn == true)
+        if (nitrousWait == false && NitrousCount > 1 && isNitrousOn == true)
         {
             SoundController.Static.PlayBoost();
             playerBIKEControl.isDoubleSpeed = 2;
