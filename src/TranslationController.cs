@@ -2,8 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Cycles Texts between fonts. x is the font applied to Texts, and y is the next font, shown on
-/// TextLabel.
+/// Cycles Texts between fonts. TextLabel shows the next font, the one a click applies.
 /// </summary>
 public class TranslationController : MonoBehaviour
 {
@@ -14,8 +13,8 @@ public class TranslationController : MonoBehaviour
 		public GameObject LogoEnglish;
 		public GameObject LogoChinese;
 
-		int x;
-		int y;
+		int fontIndex;
+		int nextFontIndex;
 
 		void Start ()
 		{
@@ -28,35 +27,35 @@ public class TranslationController : MonoBehaviour
 		if(LogoChinese)
 			LogoChinese.SetActive (false);
 
-				x = 0;
-				// With two fonts, x=0 and y=1, so the first update shows the English logo.
-				y = x + 1;
+				fontIndex = 0;
+				// With two fonts, the next one is 1, so the first update shows the English logo.
+				nextFontIndex = fontIndex + 1;
 				UpdateTranslation ();
 		}
 		private void ChangeTranslation ()
 		{	if(blackout)
 				blackout.SetActive (true);
-				x++;
-				y++;
+				fontIndex++;
+				nextFontIndex++;
 				UpdateTranslation ();
 		}
 		public void UpdateTranslation ()
 		{
 				// Wrap-around keeps both indices inside Fonts. An empty Fonts array would still
 				// fail on indexing.
-				if (x >= Fonts.Length) {
-						x = 0;
+				if (fontIndex >= Fonts.Length) {
+						fontIndex = 0;
 			
 				}
-				if (y >= Fonts.Length) {
-						y = 0;
+				if (nextFontIndex >= Fonts.Length) {
+						nextFontIndex = 0;
 			
 				}
 				for (int i = 0; i < (Texts.Length); i++) {
-						Texts [i].font = Fonts [x];
+						Texts [i].font = Fonts [fontIndex];
 				}
-		// y==1 is treated as English, with IsEnglishLanguage stored as 0; any other y stores 1.
-		if (y == 1) {
+		// A next font of 1 is treated as English, with IsEnglishLanguage stored as 0; any other stores 1.
+		if (nextFontIndex == 1) {
 
 			if(LogoEnglish)
 				LogoEnglish.SetActive (true);
@@ -74,8 +73,8 @@ public class TranslationController : MonoBehaviour
                         PlayerPrefs.SetInt ("IsEnglishLanguage", 1);
 				}
 				if (TextLabel) {
-						TextLabel.text = Fonts [y].name;
-						TextLabel.font = Fonts [y];
+						TextLabel.text = Fonts [nextFontIndex].name;
+						TextLabel.font = Fonts [nextFontIndex];
 				}
 		}
 
