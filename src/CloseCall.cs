@@ -8,14 +8,14 @@ public class CloseCall : MonoBehaviour {
 		
 	}
 	
-	void OnTriggerEnter(Collider inc){
-		if (inc.tag.Contains ("Player")) {
-			entrancePoint = inc.transform.position;
+	void OnTriggerEnter(Collider other){
+		if (other.tag.Contains ("Player")) {
+			entrancePoint = other.transform.position;
 		}
 	}
-	void OnTriggerExit(Collider inc){
-		if (inc.tag.Contains ("Player")) {
-			float distance = Vector3.Distance (inc.transform.position, entrancePoint);
+	void OnTriggerExit(Collider other){
+		if (other.tag.Contains ("Player")) {
+			float distance = Vector3.Distance (other.transform.position, entrancePoint);
 
 			// The bonus needs more than 10 units travelled between entering and leaving the zone.
 			if(distance > 10.0f){

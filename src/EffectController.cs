@@ -33,20 +33,20 @@ public class EffectController : MonoBehaviour
 				
 				// A missing key reads as 0, so sunny is the default. Values outside 0 to 3 keep
 				// only the reset state: no fog, no particle cameras, skybox unchanged.
-				int x = PlayerPrefs.GetInt ("SelectedOptionNum");
-				if (x == 0) {
+				int option = PlayerPrefs.GetInt ("SelectedOptionNum");
+				if (option == 0) {
 						SunnyEnv ();
 				}
   
-				if (x == 1) {
+				if (option == 1) {
 						FogEnv ();
 				}
   
-				if (x == 2) {
+				if (option == 2) {
 						RainEnv ();
 				}
   
-				if (x == 3) {
+				if (option == 3) {
 						SnowEnv ();
 				}
 		}
@@ -139,12 +139,12 @@ public class EffectController : MonoBehaviour
 
 		public void TunnelEffectStart ()
 		{
-				int x = PlayerPrefs.GetInt ("SelectedOptionNum");
+				int option = PlayerPrefs.GetInt ("SelectedOptionNum");
 				// Only rain and snow have tunnel-paused effects; sunny and fog need nothing.
-				if (x == 2) {
+				if (option == 2) {
 						RainEnv ();
 		
-				} else if (x == 3) {
+				} else if (option == 3) {
 						SnowEnv ();
 
 				}

@@ -60,10 +60,10 @@ public class LockController : MonoBehaviour {
 		Unlock (false);
 	}
 
-	public void Unlock(bool u){
+	public void Unlock(bool locked){
 
 
-		isLock = u;
-		lockImage.SetActive (u);
+		isLock = locked;
+		lockImage.SetActive (locked);
 	}
 }

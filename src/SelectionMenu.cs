@@ -93,20 +93,20 @@ public class SelectionMenu : MonoBehaviour {
     }
 
 
-    void InitColor(int stn)
+    void InitColor(int trainNum)
     {
         gamePlayColor.colorCangeNow (gamePlayColor.cOne);
     }
 
     void InitTrains()
     {
-        int stn = PlayerPrefs.GetInt("SelectedTrainNum");
+        int selected = PlayerPrefs.GetInt("SelectedTrainNum");
         // Only the child whose index equals the saved number is switched on; every other toggle is
         // forced off. An index past the child count leaves all toggles off.
         for(int counter=0;counter<TrainContent.transform.childCount;counter++)
         {
             GameObject temp=TrainContent.transform.GetChild(counter).gameObject;
-            if (counter == stn)
+            if (counter == selected)
             {
                 if(!temp.GetComponent<Toggle>().isOn)
                 {
@@ -140,12 +140,12 @@ public class SelectionMenu : MonoBehaviour {
 
     void InitEnv()
     {
-        int stn = PlayerPrefs.GetInt("SelectedEnvNum");
+        int selected = PlayerPrefs.GetInt("SelectedEnvNum");
         for(int counter=0;counter<EnvContent.transform.childCount ;counter++)
         {
             GameObject temp=EnvContent.transform.GetChild(counter).gameObject;
             // Same pattern as InitTrains, with SelectedEnvNum as the key.
-            if (counter == stn) {
+            if (counter == selected) {
                 if(!temp.GetComponent<Toggle>().isOn)
                 {
                     yesTrainBtn.SetActive (true);
@@ -174,11 +174,11 @@ public class SelectionMenu : MonoBehaviour {
     void InitLevel()
     {
         // A missing key defaults to level 0.
-        int stn=PlayerPrefs.GetInt("SelectedLevel",0);
+        int selected=PlayerPrefs.GetInt("SelectedLevel",0);
         for (int counter = 0; counter < LevelContants.transform.childCount; counter++) {
             GameObject temp = LevelContants.transform.GetChild (counter).gameObject;
 
-            if (counter == stn) {
+            if (counter == selected) {
                 if (!temp.GetComponent<Toggle> ().isOn) {
                     yesTrainBtn.SetActive (true);
                     yesEnvBtn.SetActive (false);
@@ -226,11 +226,11 @@ public class SelectionMenu : MonoBehaviour {
 
     void InitOption()
     {
-        int stn = PlayerPrefs.GetInt("SelectedOptionNum");
+        int selected = PlayerPrefs.GetInt("SelectedOptionNum");
         for(int counter=0;counter<OptionContent.transform.childCount;counter++)
         {
             GameObject temp=OptionContent.transform.GetChild(counter).gameObject;
-            if (counter == stn)
+            if (counter == selected)
             {
                 if(!temp.GetComponent<Toggle>().isOn)
                 {
