@@ -58,8 +58,8 @@ public class EffectController : MonoBehaviour
 				if (gamePlayControll.bikeCameraScript) {
 						// Expects the first child of targetTrans to hold rain at index 0 and snow
 						// at index 1; GetChild throws otherwise.
-						InnerCameraRain = gamePlayControll.bikeCameraScript.targetTrans.GetChild (0).transform.GetChild (0).gameObject;
-						InnerCameraSnow = gamePlayControll.bikeCameraScript.targetTrans.GetChild (0).transform.GetChild (1).gameObject;
+						InnerCameraRain = gamePlayControll.bikeCameraScript.targetTrans.GetChild (0).GetChild (0).gameObject;
+						InnerCameraSnow = gamePlayControll.bikeCameraScript.targetTrans.GetChild (0).GetChild (1).gameObject;
 						InnerCameraRain.SetActive (false);
 						InnerCameraSnow.SetActive (false);
 				}
@@ -156,8 +156,8 @@ public class EffectController : MonoBehaviour
 				MainCameraRain.SetActive (false);
 				MainCameraSnow.SetActive (false);
 				if (gamePlayControll.bikeCameraScript) {
-						InnerCameraRain = gamePlayControll.bikeCameraScript.targetTrans.GetChild (0).transform.GetChild (0).gameObject;
-						InnerCameraSnow = gamePlayControll.bikeCameraScript.targetTrans.GetChild (0).transform.GetChild (1).gameObject;
+						InnerCameraRain = gamePlayControll.bikeCameraScript.targetTrans.GetChild (0).GetChild (0).gameObject;
+						InnerCameraSnow = gamePlayControll.bikeCameraScript.targetTrans.GetChild (0).GetChild (1).gameObject;
 						InnerCameraRain.SetActive (false);
 						InnerCameraSnow.SetActive (false);
 				}

@@ -26,10 +26,8 @@ public class LockController : MonoBehaviour {
 
 		priceText.text = price.ToString();
 
-		int val = PlayerPrefs.GetInt (prefix + id);
-
 		// 0 means not owned, so the lock is shown. Owned items hide the price.
-		if (val == 0) {
+		if (PlayerPrefs.GetInt (prefix + id) == 0) {
 
 			Unlock (true);
 

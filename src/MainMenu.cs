@@ -21,8 +21,7 @@ public class MainMenu : MonoBehaviour {
         Loading.SetActive(false);
 
         // This uses the same saved key as BusSelection, so both screens show one balance.
-        int totalCoinsCount = PlayerPrefs.GetInt("BusTotalCoins");
-        TotalCoins.text = totalCoinsCount.ToString();
+        TotalCoins.text = PlayerPrefs.GetInt("BusTotalCoins").ToString();
 	}
     public void PlayClick()
     {

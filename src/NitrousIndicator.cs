@@ -101,7 +101,7 @@ public class NitrousIndicator : MonoBehaviour {
             StartCoroutine("NITROUSDELAY");
         }
         // The value is shown as three digits, so 7.6 shows as "008".
-        countDown.text = "" + Mathf.RoundToInt(NitrousCount).ToString().PadLeft(3, '0');
+        countDown.text = Mathf.RoundToInt(NitrousCount).ToString().PadLeft(3, '0');
     }
 
     public void Update()

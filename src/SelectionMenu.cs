@@ -461,7 +461,7 @@ public class SelectionMenu : MonoBehaviour {
         ModeSelection.SetActive (false);
 
         cars [0].SetActive (true);
-        CAM_TARGET.target = cars [0].gameObject.transform;
+        CAM_TARGET.target = cars [0].transform;
     }
 
     public void NextVehicle()
@@ -475,7 +475,7 @@ public class SelectionMenu : MonoBehaviour {
             currentvehicle++;
 
             cars [currentvehicle].SetActive (true);
-            CAM_TARGET.target = cars [currentvehicle].gameObject.transform;
+            CAM_TARGET.target = cars [currentvehicle].transform;
         }
     }
 
@@ -499,7 +499,7 @@ public class SelectionMenu : MonoBehaviour {
             currentvehicle--;
 
             cars [currentvehicle].SetActive (true);
-            CAM_TARGET.target = cars [currentvehicle].gameObject.transform;
+            CAM_TARGET.target = cars [currentvehicle].transform;
         }
     }
 

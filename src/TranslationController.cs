@@ -51,7 +51,7 @@ public class TranslationController : MonoBehaviour
 						nextFontIndex = 0;
 			
 				}
-				for (int i = 0; i < (Texts.Length); i++) {
+				for (int i = 0; i < Texts.Length; i++) {
 						Texts [i].font = Fonts [fontIndex];
 				}
 		// A next font of 1 is treated as English, with IsEnglishLanguage stored as 0; any other stores 1.

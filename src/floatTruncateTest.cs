@@ -7,7 +7,7 @@ public class floatTruncateTest : MonoBehaviour {
     // Use this for initialization
     void Start () {
 
-        guiText[1].text = "" + (0.3322244f);
+        guiText[1].text = "" + 0.3322244f;
     }
     /// <summary>
     /// Calling Start every frame rewrites the same text. guiText needs at least two entries.
