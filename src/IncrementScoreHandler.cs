@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class IncrementScoreHandler : MonoBehaviour {
+
+	void HideIncScore()
+	{
+		gameObject.SetActive (false);
+	}
+}
